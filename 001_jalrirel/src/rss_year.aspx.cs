@@ -1,0 +1,153 @@
+namespace jalrirel
+{
+	using System;
+	using System.Data;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using jalrirel.FrameWork;
+	using jalrirel.FrameWork.DB;
+
+	/// <summary>
+	///		rss_year 的摘要说明。
+	/// </summary>
+	public class rss_year : System.Web.UI.Page
+	{
+		string bigTypeID;
+		string smallTypeID;
+		string postYear;
+
+		/// <summary>
+		/// Unlike rss and rss_month, the subcategory branch also passes the main-category id, so
+		/// both filters reach GetContentListByYear.
+		/// </summary>
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			bigTypeID = Request.QueryString["bigtypeid"];
+			smallTypeID = Request.QueryString["smalltypeid"];
+			postYear = Request.QueryString["postyear"];
+			DataTable dt;
+			// A missing postyear turns into year 0 via Convert.ToInt32.
+			if(bigTypeID == "0" && smallTypeID == "0")
+				dt = DbProvider.Instance().GetContentListByYear(0,0,Convert.ToInt32(postYear));
+			else if (smallTypeID == null || smallTypeID == "" || smallTypeID == "0")
+				dt = DbProvider.Instance().GetContentListByYear(Convert.ToInt32(bigTypeID),0,Convert.ToInt32(postYear));
+			else
+				dt = DbProvider.Instance().GetContentListByYear(Convert.ToInt32(bigTypeID),Convert.ToInt32(smallTypeID),Convert.ToInt32(postYear));
+
+			// Output is written only when rows exist; otherwise the body stays empty.
+			if(dt != null && dt.Rows.Count > 0)
+			{
+				string rt = GetRSS(dt);
+				Response.ContentEncoding = System.Text.Encoding.UTF8;
+				Response.ContentType = "text/xml";
+				Response.Write(rt);
+			}
+			// dt is dereferenced here without the null check used above.
+			dt.Clear();
+			dt.Dispose();
+		}
+
+		#region 生成 RSS
+		private String GetRSS(System.Data.DataTable dt)
+		{
+			try
+			{
+				string typeName;
+				/*
+				 * 如果是大分类，取大分类名称
+				 * 如果是小分类，取小分类名称
+				 * 如果为0，即为All，取"All"
+				 */
+				DataTable bigInfo;
+				DataTable smallInfo;
+
+				// The main-category title needs smalltypeid to be exactly "0"; when both ids are
+				// set, the subcategory name wins.
+				if(bigTypeID != "0" && bigTypeID != "" && bigTypeID != null && smallTypeID == "0")
+				{
+					bigInfo = DbProvider.Instance().GetBigTypeInfo(Convert.ToInt32(bigTypeID));
+					typeName = bigInfo.Rows[0]["bigtypename"].ToString();
+					bigInfo.Clear();
+					bigInfo.Dispose();
+				}
+				else if (smallTypeID != "0" && smallTypeID != "" && smallTypeID != null)
+				{
+					smallInfo = DbProvider.Instance().GetSmallTypeInfo(Convert.ToInt32(smallTypeID));
+					typeName = smallInfo.Rows[0]["smalltypename"].ToString();
+					smallInfo.Clear();
+					smallInfo.Dispose();
+				}
+				else
+					typeName = "All ";
+
+				System.IO.StringWriter writeStream = new System.IO.StringWriter();
+				System.Xml.XmlTextWriter Tw = new System.Xml.XmlTextWriter(writeStream);
+				Tw.WriteStartElement("rss");
+				Tw.WriteAttributeString("version", "2.0");
+				Tw.WriteStartElement("channel");
+				Tw.WriteElementString("title", typeName);
+				Tw.WriteElementString("link",Context.Request.Url.ToString());
+				// For postyear=2005 with no category this reads "All  Updates In 2005".
+				Tw.WriteElementString("description",typeName + " Updates In " + postYear);
+				Tw.WriteElementString("generator","1.0");
+                  
+
+				int nCount; 
+				int iLen;
+				int ist; 
+				string sUrlPath ;
+
+				// 当前项的个数
+				nCount = dt.Rows.Count;
+				// 取得当前网址，并取得该网址所在目录的名称
+				iLen = Context.Request.Url.ToString().LastIndexOf("/");
+				ist = 0;
+				sUrlPath = Context.Request.Url.ToString().Substring(ist, iLen);
+
+				for(int i=0;i<nCount;i++)
+				{
+					System.Data.DataRow objRow = dt.Rows[i];
+					Tw.WriteStartElement("item");
+					Tw.WriteElementString("title",(string)objRow["Title"]);
+					Tw.WriteElementString("link", sUrlPath + "/" + UrlFormat.ContentUrl((System.DateTime)objRow["pubtime"],(int)objRow["postid"]));
+					// Items in this feed carry no description element, unlike the other two feeds.
+					Tw.WriteElementString("pubDate", objRow["pubtime"].ToString());
+					Tw.WriteEndElement();
+				}
+				Tw.WriteEndElement();
+				Tw.WriteEndElement();
+				Tw.Flush();
+				Tw.Close();
+				writeStream.Close();
+				
+				return writeStream.ToString();
+			}
+			catch(Exception e)
+			{
+				throw e;
+			}
+		}
+		#endregion
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,24 @@
+/*
+ * Loads one news article by taking a reader from the shared provider, mapping its first row
+ * through DataHelper, and closing the reader even if mapping throws.
+ */
+using System.Data;
+using System.Data.SqlClient;
+using valronex.FrameWork;
+using valronex.FrameWork.Providers;
+
+namespace valronex.FrameWork.DB {
+    public class DataFormater:IDbFormater {
+        public DataFormater() {
+        }
+        public NewsViewProviders GetNewsView(int newsID) {
+            IDataReader reader = DbProvider.Instance().GetNewsView(newsID);
+            try {
+                NewsViewProviders model = DataHelper.LoadNewsView(reader);
+                return model;
+            } finally {
+                reader.Close();
+            }
+        }
+    }
+}
