@@ -6,7 +6,6 @@ namespace jalrirel.FrameWork.DB
 	using System.Web;
 	using System.Data.OleDb ;
 	using jalrirel.FrameWork.Providers ;
-	using jalrirel.FrameWork.Utils ;
 	
 	public class DataHelper
 	{

@@ -9,6 +9,7 @@ using System.Configuration;
 using System.Data.SqlClient;
 using valronex.FrameWork;
 using valronex.FrameWork.Providers;
+using jalrirel.FrameWork.DB;
 
 namespace valronex.FrameWork.DB {
 	public class DataProvider : IDbProvider {
