@@ -66,7 +66,7 @@ namespace jalrirel
 				}
 			}
 			else
-				lbComment.Text = "<li>No comments posted yet.</li>";
+				lbComment.Text += "<li>No comments posted yet.</li>";
 	
 			lbComment.Text = lbComment.Text + "</ul>";
 			dt.Clear();

@@ -27,6 +27,18 @@ namespace jalrirel
 
         protected void Application_BeginRequest(Object sender, EventArgs e)
         {
+            // Comma links such as Content,2005,3,8,12.aspx go to their page, each part a query value.
+            string[] parts = System.IO.Path.GetFileNameWithoutExtension(Request.Path).Split(',');
+            foreach (string rule in REWRITE_RULES)
+            {
+                string[] names = rule.Split(',');
+                if (parts.Length != names.Length - 1 || string.Compare(parts[0], names[0], true) != 0)
+                    continue;
+                string query = "";
+                for (int i = 1; i < parts.Length; i++)
+                    query += "&" + names[i + 1] + "=" + parts[i];
+                Context.RewritePath(names[1] + ".aspx?" + query.Substring(1));
+            }
         }
 
         protected void Application_EndRequest(Object sender, EventArgs e)
@@ -65,5 +77,16 @@ namespace jalrirel
         }
         #endregion
         private static readonly string ERROR_PAGE_LOCATION = "~/error.aspx";
+        // link name, page, then the query names of the link's parts
+        private static readonly string[] REWRITE_RULES = {
+            "content,content_view,Year,Month,Day,postID",
+            "list,content_list,bigtypeid,smalltypeid",
+            "content_list_month,content_list_month,bigtypeid,smalltypeid,postyear,postmonth",
+            "content_list_year,content_list_year,bigtypeid,smalltypeid,postyear",
+            "rss,rss,bigtypeid,smalltypeid",
+            "rss_year,rss_year,bigtypeid,smalltypeid,postyear",
+            "rss_month,rss_month,bigtypeid,smalltypeid,postyear,postmonth",
+            "comment,comment,postID"
+        };
     }
 }

@@ -1,0 +1,1 @@
+<%@ Page language="c#" Inherits="jalrirel.rss" AutoEventWireup="false" %>

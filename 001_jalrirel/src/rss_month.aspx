@@ -1,0 +1,1 @@
+<%@ Page language="c#" Inherits="jalrirel.rss_month" AutoEventWireup="false" %>
