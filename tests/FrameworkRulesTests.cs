@@ -30,6 +30,12 @@ public class FrameworkRulesTests
 	}
 
 	[Fact]
+	public void CheckForUrlKeepsAnHttpsLink()
+	{
+		Assert.Equal("https://gus.example", Common.CheckForUrl("https://gus.example"));
+	}
+
+	[Fact]
 	public void ToImagePicksTheIconOfTheEnding()
 	{
 		Assert.Equal("<img src=\"images/pdf.gif\">", FileNameDeal.ToImage("Manual.PDF"));

@@ -34,6 +34,13 @@ public class QueryRulesTests
 	}
 
 	[Fact]
+	public void GetUserGivesTheUsersRowOnly()
+	{
+		Assert.Equal("admin", DbProvider.Instance().GetUser("admin").Rows[0]["username"]);
+		Assert.Equal(0, DbProvider.Instance().GetUser("nobody").Rows.Count);
+	}
+
+	[Fact]
 	public void MonthAndYearListsKeepToTheirMonthAndYear()
 	{
 		Assert.Equal(new[] { "Travel post", "Shown programming post" }, Titles(DbProvider.Instance().GetContentListByMonth(0, 0, 2024, 3)));

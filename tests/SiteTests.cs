@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -103,9 +104,10 @@ public class SiteTests
 
 		site.Get("comment,5.aspx");
 		Assert.Contains("<ul>\n<li>No comments posted yet.</li></ul>", site.Html.Replace("\r", ""));
-		html = site.Post("tbCommenter", "Hal", "tbComment", "First words", "btnSubmit", "Post");
+		html = site.Post("tbCommentTitle", "Hal's thoughts", "tbCommenter", "Hal", "tbComment", "First words", "btnSubmit", "Post");
 		Assert.EndsWith("Comment,5.aspx#bottom", site.Url);
 		Assert.Contains("Comments(1):", html);
+		Assert.Contains("<li><h5>Hal&#39;s thoughts&nbsp;", html);
 		Assert.Contains("First words", html);
 	}
 
@@ -122,7 +124,10 @@ public class SiteTests
 		XmlNodeList found = xml.SelectNodes("/rss/channel/item");
 		Assert.True(found.Count >= items);
 		foreach (XmlNode item in found.Cast<XmlNode>().Take(items))
+		{
+			DateTime.ParseExact(item["pubDate"].InnerText, "r", CultureInfo.InvariantCulture);
 			Assert.Contains("<h2>" + item["title"].InnerText + "</h2>", site.Get(item["link"].InnerText));
+		}
 	}
 
 	[Fact]
@@ -131,5 +136,6 @@ public class SiteTests
 		string html = site.Get("list,99,0.aspx");
 		Assert.Contains("<h2>Error</h2>", html);
 		Assert.Contains("no row at position 0", html);
+		Assert.Contains("/Tom&amp;Jerry.aspx", site.Get("Tom&Jerry.aspx"));
 	}
 }

@@ -34,7 +34,8 @@ namespace jalrirel
 
 			lbTitle.Text = "<a href=\"content,"+postTime.Year +","+postTime.Month+","+ postTime.Day +","+ postID+".aspx\">" + oProvider.Title + "</a>";
 			lbTitle1.Text = oProvider.Title;
-			tbCommentTitle.Text = "Re:"+oProvider.Title;
+			if (! Page.IsPostBack)
+				tbCommentTitle.Text = "Re:"+oProvider.Title;
 			DataTable dt = DbProvider.Instance().GetComment(this.postID);
 			
 			lbComment.Text = "<ul>\n";
@@ -131,8 +132,9 @@ namespace jalrirel
 					}
 					Response.Redirect("Comment," + postID + ".aspx#bottom");
 				}
-				catch 
+				catch (System.Data.SqlClient.SqlException ex) 
 				{
+					throw(new Exception(ex.Message));
 				}
 			}
 

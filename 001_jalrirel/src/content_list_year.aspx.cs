@@ -78,7 +78,7 @@ namespace jalrirel
                 dtInfo.Clear();
                 dtInfo.Dispose();
 			} 
-			else 
+			else if (lbTypeInfo.Text == "")
 				lbTypeInfo.Text = "All Updates In " + postYear;
 
             if (!Page.IsPostBack)

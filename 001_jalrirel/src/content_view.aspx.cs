@@ -47,7 +47,8 @@ namespace jalrirel
 
 			if (provider.AllowComment)
 			{
-				tbCommentTitle.Text = "Re:" + provider.Title;
+				if (!Page.IsPostBack)
+					tbCommentTitle.Text = "Re:" + provider.Title;
 				lbMoreComment.Text = "<ul><li><a href=\"comment,"+provider.PostID+".aspx\">More Comments(<strong>"+provider.CommentCount+"</strong>)</a></li></ul>";
 				DataTable CommentTable = DbProvider.Instance().GetCommentTop5(postID);
 				lbComment.Text = "<ul>\n";
@@ -136,7 +137,10 @@ namespace jalrirel
 
 					Response.Redirect("Content," + Request.QueryString["Year"] + "," + Request.QueryString["Month"] + "," + Request.QueryString["Day"] + "," + postID + ".aspx#bottom");
 				}
-				catch{}
+				catch (System.Data.SqlClient.SqlException ex)
+				{
+					throw(new Exception(ex.Message));
+				}
 			}
 		}
 	}

@@ -32,7 +32,7 @@ namespace jalrirel
                 }
                 else
                 {
-                    errorMsg.AppendFormat("<p>{0}</p>", exp.Message);
+                    errorMsg.AppendFormat("<p>{0}</p>", Server.HtmlEncode(exp.Message));
                 }
                 exp = exp.InnerException;
             }

@@ -68,9 +68,8 @@ namespace jalrirel
 				DataTable bigInfo;
 				DataTable smallInfo;
 
-				// The main-category title is used only when smalltypeid is literally "0"; an
-				// absent smalltypeid skips to the "All " title.
-				if(bigTypeID != "0" && bigTypeID != "" && bigTypeID != null && smallTypeID == "0")
+				// The main-category title is used when smalltypeid is "0" or absent, as in Page_Load.
+				if(bigTypeID != "0" && bigTypeID != "" && bigTypeID != null && (smallTypeID == null || smallTypeID == "" || smallTypeID == "0"))
 				{
 					bigInfo = DbProvider.Instance().GetBigTypeInfo(Convert.ToInt32(bigTypeID));
 					// Rows[0] assumes the category lookup returns at least one row.
@@ -120,8 +119,8 @@ namespace jalrirel
 					// The direct cast requires Title to be a non-null string column.
 					Tw.WriteElementString("title",(string)objRow["Title"]);
 					Tw.WriteElementString("link", sUrlPath + "/" + UrlFormat.ContentUrl((System.DateTime)objRow["pubtime"],(int)objRow["postid"]));
-					// pubDate uses DateTime.ToString, so its format follows the server culture.
-					Tw.WriteElementString("pubDate", objRow["pubtime"].ToString());
+					// pubDate is in the RFC 822 form that RSS asks for, in GMT.
+					Tw.WriteElementString("pubDate", ((System.DateTime)objRow["pubtime"]).ToUniversalTime().ToString("r"));
 					string description = objRow["intro"].ToString();
 					Tw.WriteElementString("description", description);
 					Tw.WriteEndElement();

@@ -65,9 +65,8 @@ namespace jalrirel
 				DataTable bigInfo;
 				DataTable smallInfo;
 
-				// The main-category name is used only when smalltypeid equals "0", not when it is
-				// absent.
-				if(bigTypeID != "0" && bigTypeID != "" && bigTypeID != null && smallTypeID == "0")
+				// The main-category name is used when smalltypeid is "0" or absent, as in Page_Load.
+				if(bigTypeID != "0" && bigTypeID != "" && bigTypeID != null && (smallTypeID == null || smallTypeID == "" || smallTypeID == "0"))
 				{
 					bigInfo = DbProvider.Instance().GetBigTypeInfo(Convert.ToInt32(bigTypeID));
 					typeName = bigInfo.Rows[0]["bigtypename"].ToString();
@@ -116,7 +115,7 @@ namespace jalrirel
 					Tw.WriteElementString("title",(string)objRow["Title"]);
 					// postid must be an int and pubtime a DateTime, or the unboxing casts throw.
 					Tw.WriteElementString("link", sUrlPath + "/" + UrlFormat.ContentUrl((System.DateTime)objRow["pubtime"],(int)objRow["postid"]));
-					Tw.WriteElementString("pubDate", objRow["pubtime"].ToString());
+					Tw.WriteElementString("pubDate", ((System.DateTime)objRow["pubtime"]).ToUniversalTime().ToString("r"));
 					string description = objRow["intro"].ToString();
 					Tw.WriteElementString("description", description);
 					Tw.WriteEndElement();

@@ -62,9 +62,9 @@ namespace jalrirel
 				DataTable bigInfo;
 				DataTable smallInfo;
 
-				// The main-category title needs smalltypeid to be exactly "0"; when both ids are
+				// The main-category title needs smalltypeid to be "0" or absent; when both ids are
 				// set, the subcategory name wins.
-				if(bigTypeID != "0" && bigTypeID != "" && bigTypeID != null && smallTypeID == "0")
+				if(bigTypeID != "0" && bigTypeID != "" && bigTypeID != null && (smallTypeID == null || smallTypeID == "" || smallTypeID == "0"))
 				{
 					bigInfo = DbProvider.Instance().GetBigTypeInfo(Convert.ToInt32(bigTypeID));
 					typeName = bigInfo.Rows[0]["bigtypename"].ToString();
@@ -112,7 +112,7 @@ namespace jalrirel
 					Tw.WriteElementString("title",(string)objRow["Title"]);
 					Tw.WriteElementString("link", sUrlPath + "/" + UrlFormat.ContentUrl((System.DateTime)objRow["pubtime"],(int)objRow["postid"]));
 					// Items in this feed carry no description element, unlike the other two feeds.
-					Tw.WriteElementString("pubDate", objRow["pubtime"].ToString());
+					Tw.WriteElementString("pubDate", ((System.DateTime)objRow["pubtime"]).ToUniversalTime().ToString("r"));
 					Tw.WriteEndElement();
 				}
 				Tw.WriteEndElement();

@@ -32,7 +32,7 @@ namespace jalrirel.FrameWork
         #region 补全链接的 http:// 前缀
         public static string CheckForUrl(string text)
         {
-            if (text == null || text.Trim().Length == 0 || text.Trim().ToLower().StartsWith("http://"))
+            if (text == null || text.Trim().Length == 0 || text.Trim().ToLower().StartsWith("http://") || text.Trim().ToLower().StartsWith("https://"))
                 return text;
             else
                 return "http://" + text;
@@ -42,6 +42,7 @@ namespace jalrirel.FrameWork
         #region 对提交内容进行格式化
         public static string SafeFormat(string stringToTransform)
         {
+            if (stringToTransform == null) return null;
             stringToTransform = HttpContext.Current.Server.HtmlEncode(stringToTransform);
             // Newlines become <br> only after encoding, or the tag would be escaped; carriage
             // returns stay.

@@ -14,7 +14,7 @@ namespace valronex.FrameWork
 		public static string ToImage(string objString)
 		{
 			if(objString.ToLower().EndsWith("html")) objString="html";
-			else objString=objString.Substring(objString.Length-3,3);
+			else objString=objString.Substring(Math.Max(objString.Length-3,0));
 			objString=objString.ToLower();
 			if(objString=="html"||objString=="mht") objString="htm";
 			if(objString=="zip") objString="rar";

@@ -10,7 +10,7 @@ namespace jalrirel.admin
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			DbProvider.Instance().DelComment(Convert.ToInt32(Request.QueryString["commentID"]));
-			Response.Redirect(Request.ServerVariables["HTTP_REFERER"]);
+			Response.Redirect(Request.ServerVariables["HTTP_REFERER"] == null ? "list.aspx" : Request.ServerVariables["HTTP_REFERER"]);
 		}
 
 		#region Web 窗体设计器生成的代码

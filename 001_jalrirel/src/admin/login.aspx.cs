@@ -5,8 +5,6 @@ namespace jalrirel.admin
 	using System.Web;
 	using System.Web.Security;
 	using System.Web.UI.WebControls;
-	using System.Data.SqlClient;
-	using System.Configuration;
 	using jalrirel.FrameWork;
 	using jalrirel.FrameWork.DB;
 
@@ -40,9 +38,7 @@ namespace jalrirel.admin
 		private void btnLogin_Click(object sender, System.EventArgs e)
 		{
 			//get user password from db
-			SqlParameter[] parameters = new SqlParameter[1];
-			parameters[0] = SqlHelper.MakeInParam("@userName",System.Data.SqlDbType.NVarChar,50, tbUserName.Text);
-			DataTable dt = SqlHelper.ExecuteDataTable(ConfigurationSettings.AppSettings["strConnection"],CommandType.StoredProcedure,"elrario_GetUser",parameters);
+			DataTable dt = DbProvider.Instance().GetUser(tbUserName.Text);
 			if(dt.Rows.Count > 0 && LoginChk.Encrypt(tbPassWord.Text) == dt.Rows[0]["password"].ToString())
 			{
 				FormsAuthentication.RedirectFromLoginPage(tbUserName.Text, false);

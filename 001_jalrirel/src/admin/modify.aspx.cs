@@ -30,6 +30,7 @@ namespace jalrirel.admin
 			{
 				//Primitively Get Content	
 				DataTable dt = DbProvider.Instance().GetModifyContent(postID);
+				if (dt.Rows.Count == 0) Response.Redirect("list.aspx");
 				//Get BigTypeList,Bind to DropDownList
 				DataTable dtbigtype = DbProvider.Instance().GetBigTypeList();
 				ddBigType.DataSource = dtbigtype;

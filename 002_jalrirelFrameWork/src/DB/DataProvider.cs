@@ -268,13 +268,9 @@ namespace jalrirel.FrameWork.DB
 			return result;
 		}
 
-		/// <summary>
-		/// Run as a non-query, so any rows the procedure selects are discarded and nothing comes
-		/// back to the caller.
-		/// </summary>
-		public void GetUser(string userName)
+		public DataTable GetUser(string userName)
 		{
-			this.NonQuery("elrario_GetUser", GetUser_Parameters(userName));
+			return GetDataTable("elrario_GetUser", GetUser_Parameters(userName));
 		}
 
 		private SqlParameter[] GetUser_Parameters(string userName)

@@ -32,7 +32,7 @@ namespace jalrirel.FrameWork.DB
         System.Data.DataTable GetComment(int postID);
         void AddComment(int postID, string CommentTitle, string Comment, string Commenter, string CommenterUrl, string PubIP);
         //用户验证
-        void GetUser(string userName);
+        System.Data.DataTable GetUser(string userName);
 
         //新闻管理增删改查
         System.Data.DataTable GetContentAdmin(int smallTypeID);//首先从小类列表中取
