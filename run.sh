@@ -8,10 +8,10 @@ mode=${1:-start}
 shift || true
 mkdir -p .run
 
-dotnet build 001_jalrirel/jalrirel.csproj
-dotnet build 003_valronexFrameWork/example/example.csproj
+dotnet build jalrirel/jalrirel.csproj
+dotnet build valronex.FrameWork/example/example.csproj
 dotnet build stubs/SqlServer/SqlServer.csproj -o .run/sqlserver
-sql=(001_jalrirel/db/jalrirel.sql 003_valronexFrameWork/db/valronex.sql)
+sql=(jalrirel/db/jalrirel.sql valronex.FrameWork/db/valronex.sql)
 if [ "$mode" = test ]; then
 	dotnet build tests/tests.csproj
 	[ -f tests/data.sql ] && sql+=(tests/data.sql)
@@ -34,7 +34,7 @@ wait_port() {
 
 dotnet .run/sqlserver/SqlServer.dll 1433 "${sql[@]}" & pids+=($!)
 wait_port 1433
-fastcgi-mono-server4 /applications=/:"$here/001_jalrirel/src" /socket=tcp:127.0.0.1:9000 & pids+=($!)
+fastcgi-mono-server4 /applications=/:"$here/jalrirel/src" /socket=tcp:127.0.0.1:9000 & pids+=($!)
 wait_port 9000
 nginx -p "$here/" -c nginx.conf & pids+=($!)
 wait_port 8080
