@@ -98,15 +98,13 @@ namespace jalrirel
 
 				int nCount; 
 				int iLen;
-				int ist; 
 				string sUrlPath ;
 
 				// 当前项的个数
 				nCount = dt.Rows.Count;
 				// 取得当前网址，并取得该网址所在目录的名称
 				iLen = Context.Request.Url.ToString().LastIndexOf("/");
-				ist = 0;
-				sUrlPath = Context.Request.Url.ToString().Substring(ist, iLen);
+				sUrlPath = Context.Request.Url.ToString().Substring(0, iLen);
 
 				for(int i=0;i<nCount;i++)
 				{
@@ -116,8 +114,7 @@ namespace jalrirel
 					// postid must be an int and pubtime a DateTime, or the unboxing casts throw.
 					Tw.WriteElementString("link", sUrlPath + "/" + UrlFormat.ContentUrl((System.DateTime)objRow["pubtime"],(int)objRow["postid"]));
 					Tw.WriteElementString("pubDate", ((System.DateTime)objRow["pubtime"]).ToUniversalTime().ToString("r"));
-					string description = objRow["intro"].ToString();
-					Tw.WriteElementString("description", description);
+					Tw.WriteElementString("description", objRow["intro"].ToString());
 					Tw.WriteEndElement();
 				}
 				Tw.WriteEndElement();

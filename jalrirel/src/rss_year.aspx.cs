@@ -95,15 +95,13 @@ namespace jalrirel
 
 				int nCount; 
 				int iLen;
-				int ist; 
 				string sUrlPath ;
 
 				// 当前项的个数
 				nCount = dt.Rows.Count;
 				// 取得当前网址，并取得该网址所在目录的名称
 				iLen = Context.Request.Url.ToString().LastIndexOf("/");
-				ist = 0;
-				sUrlPath = Context.Request.Url.ToString().Substring(ist, iLen);
+				sUrlPath = Context.Request.Url.ToString().Substring(0, iLen);
 
 				for(int i=0;i<nCount;i++)
 				{

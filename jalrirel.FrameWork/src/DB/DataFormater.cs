@@ -22,9 +22,7 @@ namespace jalrirel.FrameWork.DB
 			// object must not hold onto it.
 			using (IDataReader dr = DbProvider.Instance().GetContentView(postID))
 			{
-				ContentViewProviders cp;
-				cp = DataHelper.LoadContentView(dr);
-				return cp;
+				return DataHelper.LoadContentView(dr);
 			}
 		}
 

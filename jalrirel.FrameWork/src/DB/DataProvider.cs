@@ -75,16 +75,13 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetContentList_Parameters(int bigTypeID,int smallTypeID,int List_count)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@bigTypeID", SqlDbType.Int, 4, bigTypeID),
 										       SqlHelper.MakeInParam("@smallTypeID", SqlDbType.Int, 4, smallTypeID),
 										       SqlHelper.MakeInParam("@List_count", SqlDbType.Int, 4, List_count)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		/// <summary>
@@ -98,8 +95,6 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetContentListByMonth_Parameters(int bigTypeID,int smallTypeID,int postYear,int postMonth)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@bigTypeID", SqlDbType.Int, 4, bigTypeID),
 										       SqlHelper.MakeInParam("@smallTypeID", SqlDbType.Int, 4, smallTypeID),
@@ -107,8 +102,7 @@ namespace jalrirel.FrameWork.DB
 										       SqlHelper.MakeInParam("@postMonth", SqlDbType.Int, 4, postMonth)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public DataTable GetContentListByYear(int bigTypeID,int smallTypeID,int postYear)
@@ -118,16 +112,13 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetContentListByYear_Parameters(int bigTypeID,int smallTypeID,int postYear)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@bigTypeID", SqlDbType.Int, 4, bigTypeID),
 										       SqlHelper.MakeInParam("@smallTypeID", SqlDbType.Int, 4, smallTypeID),
 										       SqlHelper.MakeInParam("@postYear", SqlDbType.Int, 4, postYear)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		/// <summary>
@@ -143,14 +134,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetContentView_Parameters(int postID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@postID", SqlDbType.Int, 4, postID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public DataTable GetContentType(int bigTypeID)
@@ -160,14 +148,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetContentType_Parameters(int bigTypeID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@bigTypeID", SqlDbType.Int, 4, bigTypeID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public DataTable GetSmallTypeInfo(int smallTypeID)
@@ -177,14 +162,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetSmallTypeInfo_Parameters(int smallTypeID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@smallTypeID", SqlDbType.Int, 4, smallTypeID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public DataTable GetBigTypeInfo(int bigTypeID)
@@ -194,14 +176,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetBigTypeInfo_Parameters(int bigTypeID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@bigTypeID", SqlDbType.Int, 4, bigTypeID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		/// <summary>
@@ -214,14 +193,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetCommentTop5_Parameters(int postID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@postID", SqlDbType.Int, 4, postID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public DataTable GetComment(int postID)
@@ -231,14 +207,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetComment_Parameters(int postID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@postID", SqlDbType.Int, 4, postID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		/// <summary>
@@ -251,8 +224,6 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] AddComment_Parameters(int postID,string CommentTitle,string Comment,string Commenter,string CommenterUrl,string PubIP)
 		{
-			SqlParameter[] result;
-			
 			// Sizes here cap the parameter length, for example 100 for the title and 15 for the
 			// IP, enough for a dotted IPv4 address only.
 			SqlParameter[] parameters = {		      	
@@ -264,8 +235,7 @@ namespace jalrirel.FrameWork.DB
 										       SqlHelper.MakeInParam("@PubIP", SqlDbType.VarChar, 15, PubIP),
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public DataTable GetUser(string userName)
@@ -275,14 +245,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetUser_Parameters(string userName)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@userName", SqlDbType.NVarChar, 50, userName)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public DataTable GetContentAdmin(int smallTypeID)
@@ -292,14 +259,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetContentAdmin_Parameters(int smallTypeID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@smallTypeID", SqlDbType.Int, 4, smallTypeID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public DataTable GetBigTypeList()
@@ -309,12 +273,9 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetBigTypeList_Parameters()
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public DataTable GetSmallTypeList(int bigTypeID)
@@ -324,14 +285,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetSmallTypeList_Parameters(int bigTypeID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@bigTypeID", SqlDbType.Int, 4, bigTypeID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		/// <summary>
@@ -344,8 +302,6 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] AddContent_Parameters(int bigTypeID,int smallTypeID,string title,string intro,string content,bool allowShow,bool allowComment)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@bigTypeID", SqlDbType.Int, 4, bigTypeID),
 										       SqlHelper.MakeInParam("@smallTypeID", SqlDbType.Int, 4, smallTypeID),
@@ -356,8 +312,7 @@ namespace jalrirel.FrameWork.DB
 										       SqlHelper.MakeInParam("@allowComment", SqlDbType.Bit, 1, allowComment),
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public void DelContent(int postID)
@@ -367,14 +322,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] DelContent_Parameters(int postID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@postID", SqlDbType.Int, 4, postID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public DataTable GetSmallTypeListAll()
@@ -384,12 +336,9 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetSmallTypeListAll_Parameters()
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		/// <summary>
@@ -403,8 +352,6 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] ModifyContent_Parameters(int postID,int bigTypeID,int smallTypeID,string title,string intro,string content,bool allowShow,bool allowComment)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@postID", SqlDbType.Int, 4, postID),
 										       SqlHelper.MakeInParam("@bigTypeID", SqlDbType.Int, 4, bigTypeID),
@@ -416,8 +363,7 @@ namespace jalrirel.FrameWork.DB
 										       SqlHelper.MakeInParam("@allowComment", SqlDbType.Bit, 1, allowComment),
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public DataTable GetModifyContent(int postID)
@@ -427,14 +373,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] GetModifyContent_Parameters(int postID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@postID", SqlDbType.Int, 4, postID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public void AddSmallType(int bigTypeID,string smallTypeName)
@@ -444,15 +387,12 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] AddSmallType_Parameters(int bigTypeID,string smallTypeName)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@bigTypeID", SqlDbType.Int, 4, bigTypeID),
 										       SqlHelper.MakeInParam("@smallTypeName", SqlDbType.NVarChar, 50, smallTypeName),
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public void DelSmallType(int smalltypeid)
@@ -462,14 +402,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] DelSmallType_Parameters(int smalltypeid)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@smalltypeid", SqlDbType.Int, 4, smalltypeid)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public void ModifySmallType(int smalltypeid,int bigtypeid,string smalltypename)
@@ -479,16 +416,13 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] ModifySmallType_Parameters(int smalltypeid,int bigtypeid,string smalltypename)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@smalltypeid", SqlDbType.Int, 4, smalltypeid),
 										       SqlHelper.MakeInParam("@bigtypeid", SqlDbType.Int, 4, bigtypeid),
 										       SqlHelper.MakeInParam("@smalltypename", SqlDbType.NVarChar, 50, smalltypename)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		/// <summary>
@@ -502,15 +436,12 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] ModifyUser_Parameters(string username,string password)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@password", SqlDbType.NVarChar, 50, password),
 										       SqlHelper.MakeInParam("@username", SqlDbType.NVarChar, 50, username)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public void DelComment(int commentID)
@@ -520,14 +451,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] DelComment_Parameters(int commentID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@commentID", SqlDbType.Int, 4, commentID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 		/// <summary>
@@ -541,14 +469,11 @@ namespace jalrirel.FrameWork.DB
 
 		private SqlParameter[] ViewCount_Parameters(int postID)
 		{
-			SqlParameter[] result;
-			
 			SqlParameter[] parameters = {		      	
 										       SqlHelper.MakeInParam("@postID", SqlDbType.Int, 4, postID)	      	
 			};
 
-			result = parameters;
-			return result;
+			return parameters;
 		}
 
 	}

@@ -14,8 +14,7 @@ namespace valronex.FrameWork.DB {
         public NewsViewProviders GetNewsView(int newsID) {
             IDataReader reader = DbProvider.Instance().GetNewsView(newsID);
             try {
-                NewsViewProviders model = DataHelper.LoadNewsView(reader);
-                return model;
+                return DataHelper.LoadNewsView(reader);
             } finally {
                 reader.Close();
             }
