@@ -20,9 +20,9 @@ namespace valronex.FrameWork
 			if(objString=="zip") objString="rar";
 			string[] arrayString={"doc","htm","pdf","xls","rar","zip"};
 			string imgPath="";
-			foreach(string filename in arrayString)
+			foreach(string extension in arrayString)
 			{
-				if(objString==filename)
+				if(objString==extension)
 				{
 					imgPath="<img src=\"images/"+objString+".gif\">";
 					break;
